@@ -32,7 +32,7 @@ public static class Program
     public static bool Do(string line)
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        float x = 0, y = 0;
+        float x, y;
         if (w.Length == 2 && w[0] == "wait" && float.TryParse(w[1], out x))
         {
             for (int i = (int)Math.Round(x / 0.02f); i > 0; i--) Engine.Step(0.02f);
@@ -43,15 +43,14 @@ public static class Program
         }
         else if (w.Length > 2 && w[0] == "touch")
         {
-            var pair = new[] { Find(w[1]), Find(string.Join(" ", w.Skip(2))) };
-            Engine.Contact(pair[0], pair[1]);
-            foreach (var g in pair.Where(g => g.name == "bare")) UnityEngine.Object.Destroy(g);
+            Engine.Contact(Find(w[1]), Find(string.Join(" ", w.Skip(2))));
         }
         else if (w.Length == 4 && w[0] == "put" && float.TryParse(w[2], out x) && float.TryParse(w[3], out y))
         {
             Find(w[1]).transform.position = new Vector3(x, y, 0);
         }
         else return false;
+        foreach (var g in Engine.objects.Where(g => g.name == "bare").ToArray()) UnityEngine.Object.Destroy(g);
         return true;
     }
     /// <summary>
