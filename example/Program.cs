@@ -72,10 +72,10 @@ public static class Program
             line += " " + g.name;
             if (!built.Contains(g) || g.name == "player" || g.name == "camera")
                 line += $"({g.transform.position.x:f2},{g.transform.position.y:f2})";
-            if (g.GetComponent<Text>() != null) line += $"=\"{g.GetComponent<Text>().text}\"";
-            if (g.GetComponent<Animator>()?.trigger != null) line += " anim " + g.GetComponent<Animator>().trigger;
-            if (g.GetComponent<AudioSource>()?.played != null) line += " sound " + g.GetComponent<AudioSource>().played.name;
-            if (g.GetComponent<Rigidbody2D>() != null) line += $" {g.GetComponent<Rigidbody2D>().bodyType} force {g.GetComponent<Rigidbody2D>().force.y}";
+            if (g.GetComponent<Text>() is Text text) line += $"=\"{text.text}\"";
+            if (g.GetComponent<Animator>()?.trigger is string trigger) line += " anim " + trigger;
+            if (g.GetComponent<AudioSource>()?.played is AudioClip clip) line += " sound " + clip.name;
+            if (g.GetComponent<Rigidbody2D>() is Rigidbody2D body) line += $" {body.bodyType} force {body.force.y}";
             line += ";";
         }
         return line;
