@@ -13,6 +13,7 @@ public class player : MonoBehaviour
     public float tangtoc;
     public bool baoveok;
     public bool tangtocok1;
+    public GameObject quachan;
     public static player instance;
 
     private AudioSource audio1;
@@ -81,6 +82,7 @@ public class player : MonoBehaviour
             if(baoveok == true)
             {
                 baoveok = false;
+                quachan = ot.gameObject;
                 baove.SetActive(false);
                 audio1.PlayOneShot(yayngan);
             }
@@ -113,12 +115,12 @@ public class player : MonoBehaviour
             audio1.PlayOneShot(yayngan);
 
         }
-        // The boost lasts 10 seconds; a second pickup schedules another reset while the first is
-        // pending.
+        // The boost lasts 10 seconds from the latest pickup.
         if(ot.tag =="tangtov")
         {
             
             lucnhay = 870;
+            CancelInvoke("_lucnhayreset");
             Invoke("_lucnhayreset", 10f);
             Destroy(ot.gameObject);
             audio1.PlayOneShot(tangtocclip);

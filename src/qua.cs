@@ -27,7 +27,7 @@ public class qua : MonoBehaviour
     void OnTriggerEnter2D(Collider2D ot)
     {
         // Fruit only plays its death animation when the player is shielded at contact.
-        if (ot.tag == "player" && player.instance.baoveok == true)
+        if (ot.tag == "player" && (player.instance.baoveok == true || player.instance.quachan == gameObject))
         {
             anim.SetTrigger("die");
             speed = 0f;

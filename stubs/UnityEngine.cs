@@ -117,6 +117,10 @@ namespace UnityEngine
         {
             Engine.timers.Add(new Engine.Timer { who = this, method = methodName, left = time });
         }
+        public void CancelInvoke(string methodName)
+        {
+            Engine.timers.RemoveAll(t => t.who == this && t.method == methodName);
+        }
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.Resume(new Engine.Timer { who = this, routine = routine });
