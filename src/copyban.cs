@@ -25,11 +25,11 @@ public class copyban : MonoBehaviour
         StartCoroutine(_Banh());
 
         // Coin flip: right-side spawns slide left (move 1), left-side spawns slide right (move 0).
-        bool positionX = Random.Range(0, 2) == 0 ? true : false;
+        bool spawnRight = Random.Range(0, 2) == 0 ? true : false;
 
         Vector3 spawnPosition;
 
-        if (positionX)
+        if (spawnRight)
         {
             spawnPosition = new Vector3(transform.position.x + 3f, transform.position.y, 0);
             // Set before Instantiate so the new cake's Update reads the matching direction.
